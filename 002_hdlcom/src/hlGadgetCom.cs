@@ -122,7 +122,7 @@ namespace hdlcom
 				byte UTemp = ((hlGVolumes.get_ItemByPath (fPart) as hldasvcLib.IhlVolume).get_Disk (mNum) as hldasvcLib.IhlDevice).Temperature;
 
 				if (UTemp > 0 && UTemp < 100)
-					return UTemp.ToString ()+"-"+Convert.ToInt32(UTemp*1.8+32)+"-"+(UTemp+273.5);
+					return UTemp.ToString ()+"-"+Convert.ToInt32(UTemp*1.8+32)+"-"+(UTemp+273.15);
 				else
 					return "This disk is unsupported to get tempreture";
 			}
@@ -270,7 +270,7 @@ namespace hdlcom
 				if (mIndex < hlDev.Count)
 				{
 					byte UTemp = (hlDev[mIndex] as hldasvcLib.IhlDevice).Temperature;
-					return (UTemp.ToString()+"-"+(UTemp*1.8+32)+"-"+(UTemp+273.5));
+					return (UTemp.ToString()+"-"+(UTemp*1.8+32)+"-"+(UTemp+273.15));
 				}
 				else
 					return "Диска нет";
