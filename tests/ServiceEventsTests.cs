@@ -53,6 +53,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ARemoveWithNoSubscriptionDoesNothing()
+		{
+			service.UninstallApplications -= () => received.Add("UninstallApplications");
+			service.RegisterApplications -= () => received.Add("RegisterApplications");
+			service.UnregisterApplications -= () => received.Add("UnregisterApplications");
+			service.SvcStopped += OnSvcStopped;
+			service.SvcStopped -= OnSvcStopped;
+			service.SvcStopped -= OnSvcStopped;
+			service.RaiseEvent("SvcStopped");
+			Assert.Empty(received);
+		}
+
+		[Fact]
 		public void DisposeLeavesNoSinkAttached()
 		{
 			service.SvcStopped += OnSvcStopped;

@@ -95,8 +95,9 @@ namespace hldasvcLib
             try
             {
                 // Count is read before anything is removed, so it still equals 1 when the list
-                // held only the helper being removed.
-                int Count = m_aEventSinkHelpers.Count;
+                // held only the helper being removed. A null list, before the first add or after
+                // the last remove, counts as empty.
+                int Count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < Count))
                 {
@@ -175,7 +176,7 @@ namespace hldasvcLib
             System.Threading.Monitor.Enter(this);
             try
             {
-                int Count = m_aEventSinkHelpers.Count;
+                int Count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < Count))
                 {
@@ -243,7 +244,7 @@ namespace hldasvcLib
             System.Threading.Monitor.Enter(this);
             try
             {
-                int Count = m_aEventSinkHelpers.Count;
+                int Count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < Count))
                 {
@@ -311,7 +312,7 @@ namespace hldasvcLib
             System.Threading.Monitor.Enter(this);
             try
             {
-                int Count = m_aEventSinkHelpers.Count;
+                int Count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < Count))
                 {

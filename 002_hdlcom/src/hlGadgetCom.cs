@@ -238,6 +238,10 @@ namespace hdlcom
 							fName+="\\default.wav";
 							PlayAlert(fName);
 						}
+						if(rkLocal!=null)
+							rkLocal.Close();
+						if(rkCurrentUser!=null)
+							rkCurrentUser.Close();
 					}
 				}
 				return fName;
