@@ -96,7 +96,7 @@ namespace hdlcom
 
 				hlBusy = new hldasvcLib.hlDiskBusyClass ();
 			}
-			catch(Exception Exc)
+			catch(Exception)
 			{
 			}
 		}
@@ -218,8 +218,7 @@ namespace hdlcom
 						rkCurrentUser = rkCurrentUser.OpenSubKey("Software\\DorteLor\\HDDlife\\");
 						if(rkLocal!=null)
 						{
-							string dir = rkLocal.GetValue("InstallDir").ToString();
-							fName=dir;
+							fName=rkLocal.GetValue("InstallDir").ToString();
 							if(rkCurrentUser!=null)
 							{
 								string[] way = rkCurrentUser.GetValue("m_csSoundFile").ToString().Split(new Char[] {'\\'});
@@ -666,7 +665,7 @@ namespace hdlcom
 				
 				return ri.ToString()+","+wt.ToString()+","+id.ToString();
 			}
-			catch(Exception Exc)
+			catch(Exception)
 			{
 				Error err = new Error();
 				err.ShowDialog();
