@@ -36,7 +36,7 @@ namespace hdlcom
 		///////////////////////
 
 		[DllImport("Winmm.dll")]
-		private static extern bool PlaySound(string strSound, IntPtr hModule ,int fdwSount);
+		private static extern bool PlaySound(string strSound, IntPtr hModule ,int fdwSound);
 
 		private bool PlayAlert(string fName)
 		{
@@ -774,7 +774,7 @@ namespace hdlcom
 		public string GetCurrDiskHealth(string pDisk)
 		{
 			int mIndex = 0;
-			hldasvcLib.HL_HEALTH_STATUS eWorst=hldasvcLib.HL_HEALTH_STATUS.HL_HS_NONE;
+			hldasvcLib.HL_HEALTH_STATUS eHealth=hldasvcLib.HL_HEALTH_STATUS.HL_HS_NONE;
 
 			try
 			{
@@ -782,15 +782,15 @@ namespace hdlcom
 				hlDev.Check (null);
 				hlGVolumes.Check (null);
 
-				eWorst = ((hlGVolumes.get_ItemByPath(pDisk) as hldasvcLib.IhlVolume).get_Disk(mIndex) as hldasvcLib.IhlDevice).HealthStatus;
+				eHealth = ((hlGVolumes.get_ItemByPath(pDisk) as hldasvcLib.IhlVolume).get_Disk(mIndex) as hldasvcLib.IhlDevice).HealthStatus;
 
-				if (eWorst == hldasvcLib.HL_HEALTH_STATUS.HL_HS_GOOD)
+				if (eHealth == hldasvcLib.HL_HEALTH_STATUS.HL_HS_GOOD)
 					return "green";
 				else
-					if (eWorst == hldasvcLib.HL_HEALTH_STATUS.HL_HS_BAD)
+					if (eHealth == hldasvcLib.HL_HEALTH_STATUS.HL_HS_BAD)
 					return "red";
 				else
-					if (eWorst == hldasvcLib.HL_HEALTH_STATUS.HL_HS_WARNING)
+					if (eHealth == hldasvcLib.HL_HEALTH_STATUS.HL_HS_WARNING)
 					return "yellow";
 				else
 					return "unknow";
